@@ -41,9 +41,8 @@ public class EnemyManager : MonoBehaviour {
 
         for (int i = 0; i < PoolEnemy.Length; i++)
         {
-            // Uses > rather than >=, so indexes 0 through countBot are spawned, which is countBot
-            // + 1 bots.
-            if (i > countBot)
+            // Indexes 0 through countBot - 1 are spawned, which is countBot bots.
+            if (i >= countBot)
             {
                 PoolEnemy[i].SetActive(false);
                 continue;

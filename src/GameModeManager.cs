@@ -1,4 +1,3 @@
-using MEC;
 using UnityEngine;
 
 public class GameModeManager : MonoBehaviour
@@ -49,8 +48,8 @@ public class GameModeManager : MonoBehaviour
             {
                 if (currentTime >= GameConstants.DurationSurviveMode)
                 {
-                    // Fires on every frame while status stays Game, so the win handler has to move
-                    // the status on to stop repeats.
+                    // Fires on every frame while status stays Game, so the win handler moves the
+                    // status on to stop repeats.
                     OnPlayerWin("You win! You get " + PlayerPrefs.GetInt("Data_GotDNAperRound") + "+300 DNA");
                 }
                 else
@@ -63,7 +62,7 @@ public class GameModeManager : MonoBehaviour
                 if (currentTime >= GameConstants.DurationScavengerMode)
                 {
                     // A timeout is raised as a player death, so it runs through the same death
-                    // handlers as a kill.
+                    // handlers as a kill, which end the round.
                     DelegatesManager.OnMonsterDeath(_player, new TextDamageReason("You lost! You get 0 DNA for this round", "Unknown"));
                 }
                 else
@@ -101,6 +100,7 @@ public class GameModeManager : MonoBehaviour
     /// </summary>
     public void OnPlayerWin(string winReason)
     {
+        GameManager.Link.SetGameStatus(GameManager.eGameStatus.EndGame);
         GI_Menu.Link.UI.EndGamePanel.txtDeathText.text = winReason;
 
         if (PlayerPrefs.GetInt("Data_GotDNAperRound") > 0)
@@ -154,6 +154,8 @@ public class GameModeManager : MonoBehaviour
             return;
         }
 
+        GameManager.Link.SetGameStatus(GameManager.eGameStatus.EndGame);
+
         if (PlayerPrefs.GetInt("Data_RateShowCount") != 7 && PlayerPrefs.GetInt("Data_RateShowCount") != 999)
         {
             PlayerPrefs.SetInt("Data_RateShowCount", PlayerPrefs.GetInt("Data_RateShowCount") + 1);
@@ -169,6 +171,7 @@ public class GameModeManager : MonoBehaviour
         GI_Menu.Link.EndGame.Hide();
 
         GI_Menu.Link.ScavengerRecoverMenu.Show();
+        GameManager.Link.SetGameStatus(GameManager.eGameStatus.Recover);
         // Arms the auto recover countdown that Update runs down.
         _autoRecoverTimer = GameConstants.ScavengerRecoverTime;
     }

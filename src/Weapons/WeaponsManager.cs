@@ -20,7 +20,7 @@ namespace Weapons
 		public enum eType
 		{
 			Gloves,
-			Fun,
+			Gun,
 			Stick
 		}
 

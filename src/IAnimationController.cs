@@ -1,0 +1,4 @@
+public interface IAnimationController
+{
+    void ResetAnimation();
+}

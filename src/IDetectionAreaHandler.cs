@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IDetectionAreaHandler
+{
+    void ReceiveDetectedObjects(List<DetectedObject> objects);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IGoalObject
+{
+    Vector3 GetPosition();
+    GameObject GetGameObject();
+}

@@ -1,0 +1,4 @@
+public interface ITrap
+{
+    void Spawn();
+}
