@@ -8,6 +8,5 @@ public class PlayerData
     public void AddPlayerDNA(int value)
     {
         PlayerPrefs.SetInt("Data_PlayerDNA", PlayerPrefs.GetInt("Data_PlayerDNA") + value);
-        GameInterfaceDelegates.OnDNAUpdated();
     }
 }

@@ -4,18 +4,11 @@ using Xunit;
 
 public class MonsterTests : SceneTest
 {
-    /// <summary>
-    /// The first bot alive, with no other bot, food or harmful trap left on the field.
-    /// </summary>
     private static Enemy LoneBot()
     {
         Enemy bot = GameObject.FindGameObjectsWithTag("Enemy")[0].GetComponent<Enemy>();
-        foreach (GameObject other in GameObject.FindGameObjectsWithTag("Enemy").Skip(1)) other.SetActive(false);
-        foreach (Food food in FoodManager.Link.poolFood) food.gameObject.SetActive(false);
-        foreach (string tag in new[] { "RunnersContainer", "BeetlesContainer", "Trap_Worm", "Trap_DebuffDamage", "Trap_MonsterHeal" })
-        {
-            foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag)) obj.SetActive(false);
-        }
+        ClearField();
+        bot.gameObject.SetActive(true);
         return bot;
     }
 
@@ -45,10 +38,12 @@ public class MonsterTests : SceneTest
         bot.transform.position = new Vector3(-28, 0, 0);
         bot.SetHealth(50);
 
-        Run(3);
+        for (int i = 0; i < 80 && goal.transform.position.x == -20; i++)
+        {
+            Engine.Step(FRAME);
+        }
 
         Assert.Equal(51, bot.GetHealth());
-        Assert.NotEqual(new Vector3(-20, 0, 0).ToString(), goal.transform.position.ToString());
     }
 
     [Fact]

@@ -30,6 +30,18 @@ public abstract class SceneTest : IDisposable
         RemoteSettings.ForceUpdate();
     }
 
+    /// <summary>
+    /// Hides the bots, the food and the traps that hurt or heal.
+    /// </summary>
+    protected static void ClearField()
+    {
+        foreach (Food food in FoodManager.Link.poolFood) food.gameObject.SetActive(false);
+        foreach (string tag in new[] { "Enemy", "RunnersContainer", "BeetlesContainer", "Trap_Worm", "Trap_DebuffDamage", "Trap_MonsterHeal" })
+        {
+            foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag)) obj.SetActive(false);
+        }
+    }
+
     protected static void Run(float seconds)
     {
         for (float t = 0; t < seconds; t += FRAME)
