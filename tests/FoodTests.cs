@@ -11,7 +11,9 @@ public class FoodTests : SceneTest
 
         Assert.Equal(30, FoodManager.Link.GetStandartFood().Count);
         Assert.All(FoodManager.Link.GetStandartFood(), f => Assert.NotEqual(-100, f.transform.position.x));
-        Assert.All(FoodManager.Link.GetMonsterRemainsFood(), f => Assert.False(f.activeSelf));
+        // Only a bot that spawned onto a worm has left remains.
+        Assert.Equal(GameObject.FindGameObjectsWithTag("Enemy").Length + FoodManager.Link.GetMonsterRemainsFood().Count(f => f.activeSelf),
+            GameConstants.GameMode_CountBot(GameMode.eGameMode.Classic));
         Transform decorations = GameObject.FindGameObjectsWithTag("Untagged").Single(o => o.GetComponent<Decorations>() != null).transform;
         Assert.Equal(3, Enumerable.Range(0, decorations.childCount).Count(i => decorations.GetChild(i).tag == "Obstacle"));
         Assert.Single(MapManager.Link.GameMap, map => map.activeSelf);
@@ -28,6 +30,7 @@ public class FoodTests : SceneTest
     public void ThePlayerEatsFoodForDNAByMode(GameMode.eGameMode mode, FoodManager.fType type, bool boosted, int wallet, int round)
     {
         Play(mode);
+        ClearField();
         Food food = FoodManager.Link.poolFood.First(f => f.FoodType == type);
         food.gameObject.SetActive(true);
         food.AddsDNA = 10;
