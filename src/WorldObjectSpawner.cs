@@ -43,14 +43,14 @@ public class WorldObjectSpawner : MonoBehaviour
     protected void SpawnTrap()
     {
         Vector3 player = GameManager.Link.player.transform.position;
+        player.y = 0;
         Vector3 point;
         do
         {
             SpawnObject(gameObject, GetObjectRadius(gameObject));
-            point = transform.position;
+            point = new Vector3(transform.position.x, 0, transform.position.z);
         }
-        while (Vector3.Distance(new Vector3(point.x, 0, point.z), new Vector3(player.x, 0, player.z)) < TrapsManager.MIN_DISTANCE_TRAP_FROM_PLAYER ||
-               new Vector3(point.x, 0, point.z).magnitude < TrapsManager.MIN_DISTANCE_TRAP_FROM_CENTER);
+        while (Vector3.Distance(point, player) < TrapsManager.MIN_DISTANCE_TRAP_FROM_PLAYER || point.magnitude < TrapsManager.MIN_DISTANCE_TRAP_FROM_CENTER);
     }
 
     public static Vector3 GetObjectRadius(GameObject obj)
