@@ -28,6 +28,11 @@ public class Decorations : WorldObjectSpawner
         SpawnAllObjects();
     }
 
+    private void OnDestroy()
+    {
+        RemoteSettings.Updated -= new RemoteSettings.UpdatedEventHandler(HandleRemoteUpdate);
+    }
+
     private void SpawnAllObjects()
     {
         //spawn 100 decorations without collsiion

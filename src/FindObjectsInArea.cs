@@ -88,9 +88,7 @@ public class FindObjectsInArea : MonoBehaviour
             return;
         }
 
-        // Uses localPosition as a world centre, which matches only when the object has no offset
-        // parent.
-        Collider[] detectedObjects = Physics.OverlapSphere(_transform.localPosition, maximumDetectionZone, -1, QueryTriggerInteraction.UseGlobal);
+        Collider[] detectedObjects = Physics.OverlapSphere(_transform.position, maximumDetectionZone, -1, QueryTriggerInteraction.UseGlobal);
 
         List<DetectedObject> objList = new List<DetectedObject>();
         for (int i = 0; i < detectedObjects.Length; i++)
@@ -100,7 +98,7 @@ public class FindObjectsInArea : MonoBehaviour
 
             DetectedObject obj = new DetectedObject();
             obj.gameObject = detectedObjects[i].gameObject;
-            obj.distance = Vector3.Distance(_transform.localPosition, obj.gameObject.transform.localPosition);
+            obj.distance = Vector3.Distance(_transform.position, obj.gameObject.transform.position);
             objList.Add(obj);
         }
 

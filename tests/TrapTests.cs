@@ -78,9 +78,10 @@ public class TrapTests : SceneTest
     public void WeaponParamsFollowTheRemoteListsAndSuitTheLevel()
     {
         Play(GameMode.eGameMode.Classic);
-        SetRemote("Gun_Damage=1.5,2.5", "Gun_Cost=10,20");
+        SetRemote("Gloves_Damage=1,2,3,4", "Gun_Damage=1.5,2.5", "Gun_Cost=10,20");
         WeaponEntity gun = WeaponsManager.Link.Guns[(int)WeaponsManager.eType.Gun];
 
+        Assert.Equal(new[] { 1f, 2f, 3f }, WeaponsManager.Link.Guns[(int)WeaponsManager.eType.Gloves].Params.Select(p => p.Damage));
         Assert.Equal(new[] { 1.5f, 2.5f, 0f }, gun.Params.Select(p => p.Damage));
         Assert.Equal(new[] { 10, 20, 0 }, gun.Params.Select(p => p.Cost));
         Assert.Equal(new[] { 0, 1, 2 }, WeaponsManager.Link.GetWeapons((int)WeaponsManager.eType.Gun).Cast<WeaponType>().Select(w => w.Level));

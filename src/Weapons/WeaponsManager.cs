@@ -68,32 +68,32 @@ namespace Weapons
 
 				// Keys are built from the enum name, and list index i has to match the enum order.
 				float[] param = Helper.ReadDataFromStringToFloat(RemoteSettings.GetString(((eType)i).ToString() + "_Damage"));
-				for (int j = 0; j < param.Length; ++j)
+				// Values past the mesh count have no weapon level and are skipped.
+				for (int j = 0; j < param.Length && j < Guns[i].Params.Length; ++j)
 				{
-					// A remote list longer than the mesh count overruns the params array.
 					Guns[i].Params[j].Damage = param[j];
 				}
 
 				int[] param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_Cost"));
-				for (int j = 0; j < param2.Length; ++j)
+				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
 				{
 					Guns[i].Params[j].Cost = param2[j];
 				}
 
 				param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnMaxHealth"));
-				for (int j = 0; j < param2.Length; ++j)
+				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
 				{
 					Guns[i].Params[j].ImpactOnMaxHealth = param2[j];
 				}
 
 				param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnSpeed"));
-				for (int j = 0; j < param2.Length; ++j)
+				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
 				{
 					Guns[i].Params[j].ImpactOnSpeed = param2[j];
 				}
 
 				param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnDamage"));
-				for (int j = 0; j < param2.Length; ++j)
+				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
 				{
 					Guns[i].Params[j].ImpactOnDamage = param2[j];
 				}
