@@ -19,7 +19,7 @@ public class Food : WorldObjectSpawner, IGoalObject {
     {
         SpawnObject(gameObject, WorldObjectSpawner.GetObjectRadius(gameObject));
         // Random yaw of 0 to 358 whole degrees.
-        gameObject.transform.eulerAngles = new Vector3(0, (float)Random.Range(0, 359), 0);
+        gameObject.transform.eulerAngles = new Vector3(0, Random.Range(0, 359), 0);
 
         SetRandomMesh();
 

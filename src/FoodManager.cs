@@ -61,7 +61,7 @@ public class FoodManager : MonoBehaviour {
         Transform foodContainers = GameObject.FindGameObjectWithTag("FoodContainer").transform;
         for (int i = 0; i < _countFood; i++)
         {
-            GameObject _food = (GameObject)Instantiate(FoodPrefab, new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
+            GameObject _food = Instantiate(FoodPrefab, new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
             _food.transform.SetParent(foodContainers);
             poolFood.Add(_food.GetComponent<Food>());
         }
@@ -73,7 +73,7 @@ public class FoodManager : MonoBehaviour {
         // Ten per cemetery by default; e.g. 3 cemeteries give 30 items.
         for (int i = 0; i < (_countCemeteryFood * TrapsManager.Link.PoolDebuffDamage.Count) ; i++)
         {
-            GameObject _food = (GameObject)Instantiate(FoodPrefab, new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
+            GameObject _food = Instantiate(FoodPrefab, new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
             _food.transform.SetParent(foodContainers);
             Food food = _food.GetComponent<Food>();
             food.FoodType = fType.Cemetery;

@@ -123,9 +123,9 @@ public class Monster : MonoBehaviour
             obj.GetComponent<Animator>().SetTrigger("Eat");
             AddHealth(-_maxHealth, new TextDamageReason("You were eaten by a giant worm", "Worm"));
         }
-        else if (TrapsManager.Link.IsBuffRock(obj) && this is Player)
+        else if (TrapsManager.Link.IsBuffRock(obj) && this is Player player)
         {
-            ((Player)this).Buffs.ActivateBuff(1);
+            player.Buffs.ActivateBuff(1);
             obj.GetComponent<TrapBuffRock>().Spawn();
         }
         else if (TrapsManager.Link.IsMonsterHeal(obj))

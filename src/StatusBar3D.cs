@@ -83,9 +83,9 @@ public class StatusBar3D : MonoBehaviour, IStatusBar3D
         {
             // A static value of -1 means keep the current angle on that axis; any other value pins
             // the axis, so -1 itself can never be pinned.
-            float x = _rotationStaticX != -1 ? _rotationStaticX : TransformIcon.transform.localEulerAngles.x;
-            float y = _rotationStaticY != -1 ? _rotationStaticY : TransformIcon.transform.localEulerAngles.y;
-            float z = _rotationStaticZ != -1 ? _rotationStaticZ : TransformIcon.transform.localEulerAngles.z;
+            float x = _rotationStaticX != -1 ? _rotationStaticX : TransformIcon.localEulerAngles.x;
+            float y = _rotationStaticY != -1 ? _rotationStaticY : TransformIcon.localEulerAngles.y;
+            float z = _rotationStaticZ != -1 ? _rotationStaticZ : TransformIcon.localEulerAngles.z;
 
             switch (_rotationAxis)
             {
