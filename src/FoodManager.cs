@@ -234,8 +234,7 @@ public class FoodManager : MonoBehaviour {
 
     internal void SpawnMonsterRemains(Vector3 position, int monsterLevel,bool isAnimate = false)
     {
-        var monsters = GetMonsterRemainsFood();
-        foreach (GameObject _item in monsters)
+        foreach (GameObject _item in GetMonsterRemainsFood())
         {
             if (_item.activeSelf)
             {

@@ -123,9 +123,7 @@ public class WalkingFoodManager : MonoBehaviour
 
     private void HandleRemoteUpdate()
     {
-        int[] array = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Sliders_CommonParams"));
-        // The slider values are overwritten before use; only the runner parameters are applied.
-        array = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Runners_CommonParams"));
+        int[] array = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Runners_CommonParams"));
         if (array.Length > 4)
         {
             // The fifth runner value sets the count of the second food type, so the list must have

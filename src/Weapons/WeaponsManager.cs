@@ -110,9 +110,7 @@ namespace Weapons
 			// Returns one entry per mesh, indexed by weapon level.
 			for (int i = 0; i < Guns[Type].Mesh.Length; i++)
 			{
-				WeaponType augment = new WeaponType((eType)Type, i);
-
-				arr.Add(augment);
+				arr.Add(new WeaponType((eType)Type, i));
 			}
 
 			return arr;
@@ -120,11 +118,7 @@ namespace Weapons
 
 		public static WeaponType GenerateRandomWeapon()
 		{
-			WeaponType _weapon = null;
-
-			_weapon = EnemyWeapons.Link.GetRandomWeapon(MI_Menu.Link.player.Level, true);
-
-			return _weapon;
+			return EnemyWeapons.Link.GetRandomWeapon(MI_Menu.Link.player.Level, true);
 		}
     }
 }
