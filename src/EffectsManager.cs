@@ -15,8 +15,8 @@ public class EffectsManager : MonoBehaviour {
 
     int _actualEatFoodIndex;
     int _actualDeathIndex;
-    int _actualMosnterDamageIndex;
-    int _actualGrenadeExplosion;
+    int _actualMonsterDamageIndex;
+    int _actualGrenadeExplosionIndex;
 
     public static EffectsManager Link { get; private set; }
 
@@ -43,16 +43,16 @@ public class EffectsManager : MonoBehaviour {
 
     public GameObject GetMonsterDamageEffect()
     {
-        if (_actualMosnterDamageIndex >= MonsterDamage.Count) _actualMosnterDamageIndex = 0;
-        _actualMosnterDamageIndex++;
-        return MonsterDamage[_actualMosnterDamageIndex - 1];
+        if (_actualMonsterDamageIndex >= MonsterDamage.Count) _actualMonsterDamageIndex = 0;
+        _actualMonsterDamageIndex++;
+        return MonsterDamage[_actualMonsterDamageIndex - 1];
     }
 
     public GameObject GetGrenadeExplosionEffect()
     {
-        if (_actualGrenadeExplosion >= GrenadeExplosion.Count) _actualGrenadeExplosion = 0;
-        _actualGrenadeExplosion++;
-        return GrenadeExplosion[_actualGrenadeExplosion - 1];
+        if (_actualGrenadeExplosionIndex >= GrenadeExplosion.Count) _actualGrenadeExplosionIndex = 0;
+        _actualGrenadeExplosionIndex++;
+        return GrenadeExplosion[_actualGrenadeExplosionIndex - 1];
     }
 
     public void SpawnEffect(eType Type, Vector3 position)

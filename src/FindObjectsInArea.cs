@@ -51,7 +51,7 @@ public class FindObjectsInArea : MonoBehaviour
     public static float maximumDetectionZone = 15f;
     private static float checkPeriodicity = 0.4f; // period check detecte object in seconds
 
-    private IDetectionAreaHandler mainObject;
+    private IDetectionAreaHandler detectionHandler;
     #endregion
 
     private float _timer;
@@ -64,7 +64,7 @@ public class FindObjectsInArea : MonoBehaviour
 
     public void SetDetectionHandler(IDetectionAreaHandler handler)
     {
-        mainObject = handler;
+        detectionHandler = handler;
     }
 
     private void Update()
@@ -82,7 +82,7 @@ public class FindObjectsInArea : MonoBehaviour
 
     private void CollisionChecker()
     {
-        if (mainObject == null)
+        if (detectionHandler == null)
         {
             Debug.LogError("Detection handler was not found");
             return;
@@ -102,6 +102,6 @@ public class FindObjectsInArea : MonoBehaviour
             objList.Add(obj);
         }
 
-        mainObject.ReceiveDetectedObjects(objList);
+        detectionHandler.ReceiveDetectedObjects(objList);
     }
 }

@@ -98,15 +98,15 @@ public class Food : WorldObjectSpawner, IGoalObject {
             }
             else if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Scavenger)
             {
-                var multiplyDNA_2 = 1;
+                var divideDNA = 1;
                 // Remains give half DNA here; integer division floors, so 15 * 1 / 2 adds 7.
                 if (FoodType == FoodManager.fType.MonsterRemains) //reduce DNA if food type is a monster remains
                 {
-                    multiplyDNA_2 = 2;
+                    divideDNA = 2;
                 }
 
-                PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + (AddsDNA * multiplyDNA / multiplyDNA_2));
-                PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + (AddsDNA * multiplyDNA / multiplyDNA_2));
+                PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + (AddsDNA * multiplyDNA / divideDNA));
+                PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + (AddsDNA * multiplyDNA / divideDNA));
                 GameInterfaceDelegates.OnDNAUpdated();
             }
             else

@@ -58,23 +58,23 @@ public class FoodManager : MonoBehaviour {
     #region Creating
     void CreateFood()
     {
-        Transform foodContainers = GameObject.FindGameObjectWithTag("FoodContainer").transform;
+        Transform foodContainer = GameObject.FindGameObjectWithTag("FoodContainer").transform;
         for (int i = 0; i < _countFood; i++)
         {
             GameObject _food = Instantiate(FoodPrefab, new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
-            _food.transform.SetParent(foodContainers);
+            _food.transform.SetParent(foodContainer);
             poolFood.Add(_food.GetComponent<Food>());
         }
     }
 
     void CreateCemeteryFood()
     {
-        Transform foodContainers = GameObject.FindGameObjectWithTag("CemeteryFoodContainer").transform;
+        Transform foodContainer = GameObject.FindGameObjectWithTag("CemeteryFoodContainer").transform;
         // Ten per cemetery by default; e.g. 3 cemeteries give 30 items.
         for (int i = 0; i < (_countCemeteryFood * TrapsManager.Link.PoolDebuffDamage.Count) ; i++)
         {
             GameObject _food = Instantiate(FoodPrefab, new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
-            _food.transform.SetParent(foodContainers);
+            _food.transform.SetParent(foodContainer);
             Food food = _food.GetComponent<Food>();
             food.FoodType = fType.Cemetery;
             poolFood.Add(food);

@@ -42,7 +42,7 @@ public class MonsterAnimationController : IMonsterAnimation, IAnimationControlle
         animator.SetInteger("WeaponView",Random.Range(1,5));
     }
 
-    public void JumpInEath()
+    public void JumpInEarth()
     {
         ResetAnimatorSpeed();
     }

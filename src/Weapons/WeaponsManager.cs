@@ -67,35 +67,35 @@ namespace Weapons
 				}
 
 				// Keys are built from the enum name, and list index i has to match the enum order.
-				float[] param = Helper.ReadDataFromStringToFloat(RemoteSettings.GetString(((eType)i).ToString() + "_Damage"));
+				float[] damage = Helper.ReadDataFromStringToFloat(RemoteSettings.GetString(((eType)i).ToString() + "_Damage"));
 				// Values past the mesh count have no weapon level and are skipped.
-				for (int j = 0; j < param.Length && j < Guns[i].Params.Length; ++j)
+				for (int j = 0; j < damage.Length && j < Guns[i].Params.Length; ++j)
 				{
-					Guns[i].Params[j].Damage = param[j];
+					Guns[i].Params[j].Damage = damage[j];
 				}
 
-				int[] param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_Cost"));
-				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
+				int[] values = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_Cost"));
+				for (int j = 0; j < values.Length && j < Guns[i].Params.Length; ++j)
 				{
-					Guns[i].Params[j].Cost = param2[j];
+					Guns[i].Params[j].Cost = values[j];
 				}
 
-				param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnMaxHealth"));
-				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
+				values = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnMaxHealth"));
+				for (int j = 0; j < values.Length && j < Guns[i].Params.Length; ++j)
 				{
-					Guns[i].Params[j].ImpactOnMaxHealth = param2[j];
+					Guns[i].Params[j].ImpactOnMaxHealth = values[j];
 				}
 
-				param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnSpeed"));
-				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
+				values = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnSpeed"));
+				for (int j = 0; j < values.Length && j < Guns[i].Params.Length; ++j)
 				{
-					Guns[i].Params[j].ImpactOnSpeed = param2[j];
+					Guns[i].Params[j].ImpactOnSpeed = values[j];
 				}
 
-				param2 = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnDamage"));
-				for (int j = 0; j < param2.Length && j < Guns[i].Params.Length; ++j)
+				values = Helper.ReadDataFromStringToInt(RemoteSettings.GetString(((eType)i).ToString() + "_ImpactOnDamage"));
+				for (int j = 0; j < values.Length && j < Guns[i].Params.Length; ++j)
 				{
-					Guns[i].Params[j].ImpactOnDamage = param2[j];
+					Guns[i].Params[j].ImpactOnDamage = values[j];
 				}
 			}
 
