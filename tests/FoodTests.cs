@@ -36,6 +36,9 @@ public class FoodTests : SceneTest
         food.AddsDNA = 10;
         food.AddsHP = 5;
         player.SetHealth(50);
+        // Food met in the first frame, before the field was cleared, is not counted.
+        AudioManager.Link.Source.PlayedClips.Clear();
+        PlayerPrefs.DeleteKey("Data_PlayerDNA");
         PlayerPrefs.DeleteKey("Data_GotDNAperRound");
         if (boosted)
         {
